@@ -6,7 +6,7 @@ namespace Adatbeolvaso
     {
         string query;
         private SQLiteCommand command;
-        private readonly string connString = "URI=file:" + Form1.initialPath + @".\routeregister.db";
+        private readonly string connString = "URI=file:" + System.IO.Path.Combine(Form1.initialPath, "routeregister.db");
         private SQLiteConnection conn = null;
 
         /// <summary>
@@ -77,8 +77,7 @@ namespace Adatbeolvaso
                     "@exist," +
                     "@maintenanceperyear," +
                     "@field);";
-                // CleanString calls Replace on the value, so an empty address in column H throws
-                // here, while the client cannot be null because ReadRow returns null for that row.
+                // The client cannot be null because ReadRow returns null for that row.
                 command.Parameters.AddWithValue("@client", CleanString(value.Ugyfel));
                 command.Parameters.AddWithValue("@clientnumber", value.AtmAzonosito);
                 command.Parameters.AddWithValue("@type", value.AtmTipus ?? "");
@@ -87,7 +86,7 @@ namespace Adatbeolvaso
                 // is stored as 0 rather than NULL.
                 command.Parameters.AddWithValue("@zipcode", value.Iranyitoszam.ToString());
                 command.Parameters.AddWithValue("@city", value.Telepules ?? "");
-                command.Parameters.AddWithValue("@address", CleanString(value.Cim));
+                command.Parameters.AddWithValue("@address", CleanString(value.Cim ?? ""));
                 command.Parameters.AddWithValue("@exist", value.Check.ToString());
                 command.Parameters.AddWithValue("@maintenanceperyear", value.KarbEv.ToString());
                 command.Parameters.AddWithValue("@field", value.Technikus ?? "");
@@ -173,12 +172,12 @@ namespace Adatbeolvaso
             string atmAzonosito=worksheet.Cells[rowNumber, "B"].Value;
             string atmTipus=worksheet.Cells[rowNumber, "C"].Value;
             string atmGyariSzama=worksheet.Cells[rowNumber, "D"].Value;
-            // A postcode or active-flag cell that holds no text, or text that int.Parse rejects,
-            // makes ConvertToInt return 0, so 0 stands for both a missing value and a real zero.
-            int iranyitoszam = ConvertToInt(worksheet.Cells[rowNumber, "F"].Value);
+            // An empty postcode or active-flag cell, or text that int.Parse rejects, makes
+            // ConvertToInt return 0, so 0 stands for both a missing value and a real zero.
+            int iranyitoszam = ConvertToInt(System.Convert.ToString(worksheet.Cells[rowNumber, "F"].Value));
             string telepules=worksheet.Cells[rowNumber, "G"].Value;
             string cim=worksheet.Cells[rowNumber, "H"].Value;
-            int check = ConvertToInt(worksheet.Cells[rowNumber, "I"].Value);
+            int check = ConvertToInt(System.Convert.ToString(worksheet.Cells[rowNumber, "I"].Value));
             object karEvObject = worksheet.Cells[rowNumber, "J"].Value;
             if (karEvObject==null) karEvObject="";
             // The cell value is turned into text first because ConvertToInt takes a string; an
