@@ -80,7 +80,7 @@ namespace Microsoft.Office.Interop.Excel
             get
             {
                 int index = 0;
-                foreach (char c in column.ToUpperInvariant()) index = index * 26 + c - 'A' + 1;
+                foreach (char c in column) index = index * 26 + c - 'A' + 1;
                 object[] cells = row <= rows.Count ? rows[row - 1] : new object[0];
                 return new Range(index <= cells.Length ? cells[index - 1] : null);
             }
