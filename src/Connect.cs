@@ -196,6 +196,7 @@ namespace Adatbeolvaso
         {
             // The workbook closes without saving, so the import never changes the spreadsheet.
             this.workbook.Close(false, path, false);
+            this.excel.Quit();
         }
 
         /// <summary>

@@ -12,6 +12,11 @@ namespace Microsoft.Office.Interop.Excel
     {
         public Workbooks Workbooks { get; } = new Workbooks();
         public bool Visible { get; set; }
+
+        // No Excel process runs here to end; each workbook gives back its file at Close.
+        public void Quit()
+        {
+        }
     }
 
     public class Workbooks
