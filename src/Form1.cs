@@ -29,10 +29,10 @@ namespace Adatbeolvaso
         /// </summary>
         public int Import(string path, string sheet)
         {
+            Excel excel = new Excel(path, sheet);
             Connect connect = new Connect();
             connect.DropTable();
             connect.CreateTable();
-            Excel excel = new Excel(path, sheet);
             int rowNumber = 2;
             OneRow oneRow;
             while ((oneRow = excel.ReadRow(rowNumber)) != null)

@@ -11,10 +11,10 @@ namespace Adatbeolvaso.Tests
 
         // import.xlsx, sheet Atm: row 1 headings, then ATM1, a row with no machine number, ATM2,
         // ATM3 (numeric postcode and flag, no address), a row with an empty client, then ATM4.
-        private int Import()
+        private int Import(string sheet = "Atm")
         {
             Form1.initialPath = folder;
-            return new Form1().Import(Path.GetFullPath("import.xlsx"), "Atm");
+            return new Form1().Import(Path.GetFullPath("import.xlsx"), sheet);
         }
 
         private List<string> Clients()
@@ -46,6 +46,7 @@ namespace Adatbeolvaso.Tests
         {
             Import();
             Import();
+            Assert.ThrowsAny<System.Exception>(() => Import("Atms"));
             Assert.Equal(new[]
             {
                 "Bank _One_|ATM1|NCR|F1|1051|Budapest|Fo _utca_ 1|1|4|Tech1",
