@@ -169,9 +169,9 @@ namespace Adatbeolvaso
             // An empty client cell in column A marks the end of the data, so the caller's row loop
             // should stop on null.
             if (ugyfel==null) return null;
-            string atmAzonosito=worksheet.Cells[rowNumber, "B"].Value;
-            string atmTipus=worksheet.Cells[rowNumber, "C"].Value;
-            string atmGyariSzama=worksheet.Cells[rowNumber, "D"].Value;
+            string atmAzonosito=worksheet.Cells[rowNumber, "B"].Value?.ToString();
+            string atmTipus=worksheet.Cells[rowNumber, "C"].Value?.ToString();
+            string atmGyariSzama=worksheet.Cells[rowNumber, "D"].Value?.ToString();
             // An empty postcode or active-flag cell, or text that int.Parse rejects, makes
             // ConvertToInt return 0, so 0 stands for both a missing value and a real zero.
             int iranyitoszam = ConvertToInt(System.Convert.ToString(worksheet.Cells[rowNumber, "F"].Value));

@@ -10,7 +10,8 @@ namespace Adatbeolvaso.Tests
         private readonly string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
         // import.xlsx, sheet Atm: row 1 headings, then ATM1, a row with no machine number, ATM2,
-        // ATM3 (numeric postcode and flag, no address), a row with an empty client, then ATM4.
+        // 3003 (numeric machine number, type, factory number, postcode and flag, no address),
+        // a row with an empty client, then ATM4.
         private int Import(string sheet = "Atm")
         {
             Form1.initialPath = folder;
@@ -49,9 +50,9 @@ namespace Adatbeolvaso.Tests
             Assert.ThrowsAny<System.Exception>(() => Import("Atms"));
             Assert.Equal(new[]
             {
+                "Bank3|3003|6622|12345|1052|Pecs||1|0|",
                 "Bank _One_|ATM1|NCR|F1|1051|Budapest|Fo _utca_ 1|1|4|Tech1",
                 "Bank2|ATM2|Wincor|F3|6720|Szeged|Tisza 3|0|0|Tech3",
-                "Bank3|ATM3|||1052|Pecs||1|0|",
             }, Clients());
         }
     }
