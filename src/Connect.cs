@@ -174,10 +174,10 @@ namespace Adatbeolvaso
             string atmGyariSzama=worksheet.Cells[rowNumber, "D"].Value?.ToString();
             // An empty postcode or active-flag cell, or text that int.Parse rejects, makes
             // ConvertToInt return 0, so 0 stands for both a missing value and a real zero.
-            int iranyitoszam = ConvertToInt(System.Convert.ToString(worksheet.Cells[rowNumber, "F"].Value));
+            int iranyitoszam = ConvertToInt(worksheet.Cells[rowNumber, "F"].Value?.ToString());
             string telepules=worksheet.Cells[rowNumber, "G"].Value;
             string cim=worksheet.Cells[rowNumber, "H"].Value;
-            int check = ConvertToInt(System.Convert.ToString(worksheet.Cells[rowNumber, "I"].Value));
+            int check = ConvertToInt(worksheet.Cells[rowNumber, "I"].Value?.ToString());
             object karEvObject = worksheet.Cells[rowNumber, "J"].Value;
             if (karEvObject==null) karEvObject="";
             // The cell value is turned into text first because ConvertToInt takes a string; an
