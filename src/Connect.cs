@@ -188,8 +188,7 @@ namespace Adatbeolvaso
             // or removing a sheet column shifts these fixed letters.
             string technikus=worksheet.Cells[rowNumber, "L"].Value;
 
-            OneRow oneRow = new OneRow(ugyfel, atmAzonosito, atmTipus, atmGyariSzama, iranyitoszam, telepules, cim, check, karbEv, technikus );
-            return oneRow;
+            return new OneRow(ugyfel, atmAzonosito, atmTipus, atmGyariSzama, iranyitoszam, telepules, cim, check, karbEv, technikus );
         }
 
         public void close(string path)
